@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+	public int playerHP;
+	const int MaxHp = 20;
+	const float moveSpeed = 0.2f;
+	// Use this for initialization
+	void Start ()
+	{
+		playerHP = MaxHp;
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+		MovePlayer ();
+	}
+
+	private void MovePlayer ()
+	{
+
+	}
+
+	public float RetuenLocalPositionX ()
+	{
+		return this.gameObject.transform.transform.localPosition.x;
+	}
+}
