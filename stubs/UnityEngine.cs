@@ -1,5 +1,5 @@
-// A stand-in for the Unity engine, not Unity itself: only the members that the scripts, the example and the tests call,
-// and one frame of Unity's loop (Application.Frame), so that the game's scripts build and run without Unity.
+// A stand-in for the Unity engine: only the members that the scripts, the example and the tests call,
+// and one frame of Unity's loop (Application.Frame). It is not Unity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +12,7 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
-		static List<GameObject> destroyed = new List<GameObject> ();
+		internal static List<GameObject> destroyed = new List<GameObject> ();
 
 		// A copy of the GameObject (or of the component's GameObject) with all its components, live in the scene
 		public static T Instantiate<T> (T original) where T : Object
@@ -31,12 +31,6 @@ namespace UnityEngine
 		public static void Destroy (GameObject obj)
 		{
 			destroyed.Add (obj);
-		}
-
-		internal static void RemoveDestroyed ()
-		{
-			GameObject.scene.RemoveAll (destroyed.Contains);
-			destroyed.Clear ();
 		}
 	}
 
@@ -99,14 +93,14 @@ namespace UnityEngine
 		public static Color clear => new Color ();
 	}
 
-	// An 800 x 600 screen, 100 pixels to a world unit, its centre at the camera
+	// An 800 x 600 screen, 100 pixels to a world unit, its centre at the camera at the origin
 	public class Camera : Component
 	{
 		public static Camera main => GameObject.scene.SelectMany (g => g.components).OfType<Camera> ().First ();
 
 		public Vector3 ScreenToWorldPoint (Vector3 position)
 		{
-			return transform.localPosition + new Vector3 ((position.x - 400f) / 100f, (position.y - 300f) / 100f, position.z);
+			return new Vector3 ((position.x - 400f) / 100f, (position.y - 300f) / 100f, position.z);
 		}
 	}
 
@@ -176,7 +170,8 @@ namespace UnityEngine
 			}
 			foreach (var b in behaviours)
 				b.Send ("Update", null);
-			Object.RemoveDestroyed ();
+			GameObject.scene.RemoveAll (Object.destroyed.Contains);
+			Object.destroyed.Clear ();
 		}
 	}
 }
