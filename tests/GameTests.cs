@@ -76,4 +76,15 @@ public class GameTests
 		Play ("");
 		Assert.Empty (At ("Zangeki(Clone)"));
 	}
+
+	[Fact]
+	public void PlayerRunsAndGroundIsRenewed ()
+	{
+		Play (Frames (25));
+		Assert.Null (GameObject.Find ("Ground"));
+		Assert.Equal (new[] { "(8.00, 0.00, 0.00)" }, At ("Stage2(Clone)"));
+		Play (Frames (40));
+		Assert.Empty (At ("Stage2(Clone)"));
+		Assert.Equal (new[] { "(16.00, 0.00, 0.00)" }, At ("Stage1(Clone)"));
+	}
 }

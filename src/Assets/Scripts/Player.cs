@@ -19,7 +19,7 @@ public class Player : MonoBehaviour
 
 	private void MovePlayer ()
 	{
-
+		this.gameObject.transform.localPosition += new Vector3 (moveSpeed, 0f, 0f);
 	}
 
 	public float RetuenLocalPositionX ()
