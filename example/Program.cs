@@ -22,12 +22,15 @@ public static class Program
 		new GameObject ("Main Camera", typeof (Camera));
 		var zangeki = Prefab ("Zangeki", typeof (Sakura), typeof (Collider2D));
 		zangeki.tag = "Attack";
+		var zyuu = Prefab ("Zyuu", typeof (Zyuu), typeof (Animation));
+		zyuu.GetComponent<Animation> ().length = 10;
+		zyuu.GetComponent<Animation> ().message = "OnAnimationFinish";
 		Set (system, "stage1Prefab", Prefab ("Stage1"));
 		Set (system, "stage2Prefab", Prefab ("Stage2"));
 		Set (system, "player", player.GetComponent<Player> ());
 		Set (input, "linePrefab", Prefab ("Line", typeof (Line), typeof (SpriteRenderer)).GetComponent<Line> ());
 		Set (input, "text", text.GetComponent<Text> ());
-		Set (input, "zyuuPrefab", Prefab ("Zyuu", typeof (Zyuu)));
+		Set (input, "zyuuPrefab", zyuu);
 		Set (input, "zangekiPrefab", zangeki);
 		Set (enemies, "enemyPrefab", Prefab ("Enemy", typeof (Enemy), typeof (Collider2D)).GetComponent<Enemy> ());
 	}

@@ -56,6 +56,12 @@ namespace UnityEngine
 		public Transform transform => GetComponent<Transform> ();
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
 		public static GameObject Find (string name) => scene.Find (g => g.name == name);
+
+		public void SendMessage (string methodName, params object[] args)
+		{
+			foreach (var b in components.OfType<MonoBehaviour> ())
+				b.Send (methodName, args);
+		}
 	}
 
 	public class Component : Object
@@ -75,13 +81,21 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		internal void Send (string methodName, object[] args)
+		internal void Send (string methodName, params object[] args)
 		{
 			GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (this, args);
 		}
 	}
 
+	// A circle of radius 0.5 around its object
 	public class Collider2D : Component { }
+
+	// Plays length frames, then sends its event by name
+	public class Animation : Component
+	{
+		public int length, played;
+		public string message;
+	}
 
 	public class SpriteRenderer : Component
 	{
@@ -152,6 +166,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)> ();
 
 		// Every object of the scene goes, and the scene registered under that name is built anew
 		public static void LoadLevel (string name)
@@ -160,16 +175,29 @@ namespace UnityEngine
 			scenes [name] ();
 		}
 
-		// One frame of Unity's loop: Start where it has not run, Update, then the destroyed objects go
+		// One frame of Unity's loop: Start where it has not run, Update, 2D triggers, animations, then the destroyed objects go
 		public static void Frame ()
 		{
-			var behaviours = GameObject.scene.SelectMany (g => g.components).OfType<MonoBehaviour> ().ToArray ();
+			var live = GameObject.scene.SelectMany (g => g.components).ToArray ();
+			var behaviours = live.OfType<MonoBehaviour> ().ToArray ();
 			foreach (var b in behaviours.Where (b => !b.started)) {
 				b.started = true;
-				b.Send ("Start", null);
+				b.Send ("Start");
 			}
 			foreach (var b in behaviours)
-				b.Send ("Update", null);
+				b.Send ("Update");
+			var colliders = live.OfType<Collider2D> ();
+			foreach (var a in colliders)
+				foreach (var b in colliders) {
+					var d = a.transform.localPosition - b.transform.localPosition;
+					if (a == b || d.x * d.x + d.y * d.y >= 1f)
+						touching.Remove ((a, b));
+					else if (touching.Add ((a, b)))
+						a.gameObject.SendMessage ("OnTriggerEnter2D", b);
+				}
+			foreach (var a in live.OfType<Animation> ())
+				if (++a.played == a.length)
+					a.gameObject.SendMessage (a.message);
 			GameObject.scene.RemoveAll (Object.destroyed.Contains);
 			Object.destroyed.Clear ();
 		}

@@ -87,4 +87,21 @@ public class GameTests
 		Assert.Empty (At ("Stage2(Clone)"));
 		Assert.Equal (new[] { "(16.00, 0.00, 0.00)" }, At ("Stage1(Clone)"));
 	}
+
+	[Fact]
+	public void SlashAcrossAnEnemyDestroysIt ()
+	{
+		Assert.Contains ("通ってます", Play ("m 100 300", "m 200 300", "m 300 300", "m 400 300", "m 500 300", "", ""));
+		Assert.Equal (new[] { "(2.00, 0.00, 0.00)", "(4.00, 0.00, 0.00)", "(6.00, 0.00, 0.00)" }, At ("Enemy(Clone)"));
+	}
+
+	[Fact]
+	public void ShotLeavesWhenItsAnimationEnds ()
+	{
+		Play ("t 400 300", "");
+		Play (Frames (9));
+		Assert.Single (At ("Zyuu(Clone)"));
+		Play ("");
+		Assert.Empty (At ("Zyuu(Clone)"));
+	}
 }
