@@ -58,6 +58,8 @@ public static class Program
 			Input.mousePosition = new Vector3 (float.Parse (words [1]), float.Parse (words [2]));
 		Input.mouseButton0 = words [0] == "m";
 		Input.touches = words [0] == "t" ? new[] { new Touch { position = Input.mousePosition } } : new Touch[0];
+		if (line == "restart")
+			GameObject.Find ("GameSystem").GetComponent<GameSystem> ().LoadScene ();
 		Application.Frame ();
 	}
 

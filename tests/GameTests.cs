@@ -25,13 +25,15 @@ public class GameTests
 
 	static string[] At (string name) => GameObject.scene.Where (g => g.name == name).Select (g => g.transform.localPosition.ToString ()).ToArray ();
 
+	static readonly string[] Enemies = { "(0.00, 0.00, 0.00)", "(2.00, 0.00, 0.00)", "(4.00, 0.00, 0.00)", "(6.00, 0.00, 0.00)" };
+
 	static string[] Frames (int count) => Enumerable.Repeat ("", count).ToArray ();
 
 	[Fact]
 	public void EnemiesLineUp ()
 	{
 		Play ("");
-		Assert.Equal (new[] { "(0.00, 0.00, 0.00)", "(2.00, 0.00, 0.00)", "(4.00, 0.00, 0.00)", "(6.00, 0.00, 0.00)" }, At ("Enemy(Clone)"));
+		Assert.Equal (Enemies, At ("Enemy(Clone)"));
 	}
 
 	[Fact]
@@ -103,5 +105,17 @@ public class GameTests
 		Assert.Single (At ("Zyuu(Clone)"));
 		Play ("");
 		Assert.Empty (At ("Zyuu(Clone)"));
+	}
+
+	[Fact]
+	public void RestartLoadsThePrototypeSceneAfresh ()
+	{
+		Play (Frames (30));
+		Play ("m 100 300", "m 300 300", "", "restart");
+		Assert.Equal (new[] { "(0.00, 0.00, 0.00)" }, At ("Ground"));
+		Assert.Empty (At ("Stage2(Clone)"));
+		Assert.Equal (new[] { "(0.20, 0.00, 0.00)" }, At ("Player"));
+		Assert.Equal (Enemies, At ("Enemy(Clone)"));
+		Assert.Empty (At ("Line(Clone)").Concat (At ("Zangeki(Clone)")));
 	}
 }
