@@ -13,7 +13,7 @@ public class GameSystem : MonoBehaviour
 	private float groundX;
 	private int groundCount;
 	private float newGroundGenerationX = 8f;
-	private float jusgeX = 4.4f;
+	private float judgeX = 4.4f;
 	// Use this for initialization
 	void Start ()
 	{
@@ -24,7 +24,7 @@ public class GameSystem : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (CheckNecessaryGenenationGround ()) {
+		if (CheckNecessaryGenerationGround ()) {
 			groundCount++;
 			Vector3 oldGroundPosition = nowGround.gameObject.transform.localPosition;
 			Destroy (nowGround);
@@ -38,10 +38,10 @@ public class GameSystem : MonoBehaviour
 		}
 	}
 
-	private bool CheckNecessaryGenenationGround ()
+	private bool CheckNecessaryGenerationGround ()
 	{
 		//プレイヤーが地面tの4.4以上行ったら次の地面生成
-		if (player.RetuenLocalPositionX () > jusgeX + groundX) {
+		if (player.ReturnLocalPositionX () > judgeX + groundX) {
 			return true;
 		} else
 			return false;

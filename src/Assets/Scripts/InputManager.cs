@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class InputManager : MonoBehaviour
 {
 	private int touchCount;
-	private float touchLenght = 10;
+	private float touchLength = 10;
 	private bool isTouch;
 	private Vector2 touchPosition;
 	private Vector2 oldPosition;
@@ -97,7 +97,7 @@ public class InputManager : MonoBehaviour
 				float distance = Mathf.Sqrt (touchSwipeDistance.x * touchSwipeDistance.x + touchSwipeDistance.y * touchSwipeDistance.y);
                 
 				string text2 = "タップです";
-				if (touchLenght < distance) {
+				if (touchLength < distance) {
 					text2 = "スワイプです";
 				
 				} else {
@@ -109,7 +109,7 @@ public class InputManager : MonoBehaviour
 				}
 
                 
-				text.text = "" + distance + "=nagasa  touchLength=" + touchLenght + text2;
+				text.text = "" + distance + "=nagasa  touchLength=" + touchLength + text2;
 			}
 
 		}

@@ -22,7 +22,7 @@ public class Player : MonoBehaviour
 		this.gameObject.transform.localPosition += new Vector3 (moveSpeed, 0f, 0f);
 	}
 
-	public float RetuenLocalPositionX ()
+	public float ReturnLocalPositionX ()
 	{
 		return this.gameObject.transform.transform.localPosition.x;
 	}
