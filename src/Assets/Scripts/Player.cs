@@ -24,6 +24,6 @@ public class Player : MonoBehaviour
 
 	public float ReturnLocalPositionX ()
 	{
-		return this.gameObject.transform.transform.localPosition.x;
+		return this.gameObject.transform.localPosition.x;
 	}
 }
