@@ -27,7 +27,6 @@ public class EnemyManager : MonoBehaviour {
 
 	public void CheckEnemyTop(Vector2 touchPosition)
 	{
-		float n = 15f;
 		for (int i = 0; i < enemy.Count; i++) {
 
 		}
