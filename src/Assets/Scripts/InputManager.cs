@@ -96,9 +96,9 @@ public class InputManager : MonoBehaviour
 				Vector2 touchSwipeDistance = oldPosition - touchPosition;
 				float distance = Mathf.Sqrt (touchSwipeDistance.x * touchSwipeDistance.x + touchSwipeDistance.y * touchSwipeDistance.y);
                 
-				string text2 = "タップです";
+				string touchType = "タップです";
 				if (touchLength < distance) {
-					text2 = "スワイプです";
+					touchType = "スワイプです";
 				
 				} else {
 					
@@ -109,7 +109,7 @@ public class InputManager : MonoBehaviour
 				}
 
                 
-				text.text = "" + distance + "=nagasa  touchLength=" + touchLength + text2;
+				text.text = "" + distance + "=nagasa  touchLength=" + touchLength + touchType;
 			}
 
 		}
